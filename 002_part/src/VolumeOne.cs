@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+public class VolumeOne : MonoBehaviour
+{
+    
+    
+    private List<GameObject> titleChilds = new List<GameObject>();
+    //volume只要是生成就ok
+    private void OnEnable()
+    {
+        
+            InitChilds();
+        
+    }
+
+    void DeleteChilds()
+    {
+        for (int i = 0; i < titleChilds.Count; ++i)
+        {
+            Destroy(titleChilds[i]);
+        }
+        titleChilds.Clear();
+    }
+
+    void InitChilds()
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/titlePrefabs")) as GameObject;
+            
+            go.transform.SetParent(GameObject.Find("Content").transform, false);
+            go.transform.localScale = new Vector3(1, 1, 1);
+            go.name = "titlePrefabs_" + i;
+            go.GetComponent<TitleContorl>().GetValueFormVolume(gameObject.name); //设置了下次执行的时候要调用的父类名称
+            titleChilds.Add(go);
+        }
+    }
+    private void OnDisable()
+    {
+        DeleteChilds();
+    }
+}
