@@ -19,9 +19,6 @@ namespace UnityEngine
         /// <summary>The objects at the scene root, in hierarchy order.</summary>
         public static IReadOnlyList<Transform> Roots => roots;
 
-        /// <summary>Children of a transform, in hierarchy order.</summary>
-        public static IReadOnlyList<Transform> Children(Transform transform) => transform.children;
-
         /// <summary>Empties the scene, for a fresh start.</summary>
         public static void Reset()
         {

@@ -193,6 +193,10 @@ namespace UnityEngine
 
         public Transform Find(string name) => children.FirstOrDefault(child => child.name == name);
 
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
         internal void Detach()
         {
             (_parent != null ? _parent.children : Engine.roots).Remove(this);
