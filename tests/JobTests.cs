@@ -63,6 +63,7 @@ public class JobTests
         {
             app.Open(c.chapter);
             app.Run("tap chooseBtn");
+            Assert.Equal(Utils.volumeText[c.chapter], app.Text("chooseBG/title"));
             int first = c.last - c.topics.Length + 1;
             Assert.Equal(c.topics, Enumerable.Range(first, c.topics.Length).Select(i => app.Text(i + "/title_1")));
             Assert.Equal(c.examples, Enumerable.Range(first, c.topics.Length).Select(i => app.Text(i + "/title_2")));

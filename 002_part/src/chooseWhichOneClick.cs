@@ -9,6 +9,7 @@ public class chooseWhichOneClick : MonoBehaviour
     public void NewTitle(int index)
     {
         Debug.Log(index);
+        currentTitleIndex = index;
         switch (index)
         {
             case 0:
