@@ -24,6 +24,21 @@ public class RuleTests
     }
 
     [Fact]
+    public void AnsweringAgainEndsWithTheOverviewAndNoDrillPanelLeft()
+    {
+        Session app = new Session();
+        app.Open(0);
+        app.Run("tap start");
+        app.Run(Enumerable.Repeat("tap skip", 10).ToArray());
+        app.Run("tap again", "wait 0.5");
+        Assert.Equal("1/10", app.Text("remainNum"));
+        app.Run(Enumerable.Repeat("tap skip", 10).ToArray());
+        Assert.True(Session.Shown("overPanel(Clone)"));
+        Assert.False(Session.Shown("computePanel"));
+        Assert.False(Session.Shown("remainNum"));
+    }
+
+    [Fact]
     public void AUnitDrillTakesOneSignAndNeedsOne()
     {
         Session app = new Session();

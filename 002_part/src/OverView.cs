@@ -76,6 +76,7 @@ public class OverView : MonoBehaviour
         obj.transform.SetParent(GameObject.Find("Canvas").transform, false);
         obj.transform.localPosition = new Vector3(0, 0, 0);
         obj.transform.localScale = new Vector3(1, 1, 1);
+        obj.name = "computePanel";
         // Destroying last lets the new panel attach before this overview goes away.
         GameObject.Destroy(gameObject);
     }
