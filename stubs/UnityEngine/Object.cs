@@ -178,7 +178,7 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            (_parent != null ? _parent.children : Engine.roots).Remove(this);
+            Detach();
             _parent = parent;
             (parent != null ? parent.children : Engine.roots).Add(this);
             if (gameObject.activeInHierarchy)
