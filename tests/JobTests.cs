@@ -41,9 +41,12 @@ public class JobTests
         Assert.Equal(Enumerable.Range(5, 7).Select(i => "titlePrefabs_" + i), app.Children("Content_2"));
         Assert.Equal(Utils.volumeText.Skip(5), Enumerable.Range(5, 7).Select(i => app.Text("titlePrefabs_" + i + "/knowledgeText")));
 
-        app.Open(3);
-        Assert.Equal("期末综合练习", app.Text("chooseText"));
-        Assert.Equal("40", app.Text("topicNumText"));
+        foreach (int finalExam in new[] { 3, 10 })
+        {
+            app.Open(finalExam);
+            Assert.Equal("期末综合练习", app.Text("chooseText"));
+            Assert.Equal("40", app.Text("topicNumText"));
+        }
     }
 
     [Fact]

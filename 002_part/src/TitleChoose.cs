@@ -175,9 +175,9 @@ public class TitleChoose : MonoBehaviour
                 Utils.topicNum = 10;
                 break;
             case 10:
-                chooseText.text = Utils.volumeText[11];
+                chooseText.text = Utils.volumeText[10];
                 topicNumText.text = "40";
-                Utils.topicTitle = Utils.volumeText[11];
+                Utils.topicTitle = Utils.volumeText[10];
 
                 Utils.topicTitleIndex = 105;
               
