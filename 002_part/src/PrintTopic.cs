@@ -626,7 +626,7 @@ public class PrintTopic
 				break;
 			case 4:
                 add.MulAndDiv_4();
-                topicArray = add.divisionA+" × "+add.divisionB+" × "+add.divisionC+" =";
+                topicArray = add.divisionA+" ÷ "+add.divisionB+" × "+add.divisionC+" =";
 				break;
 			default:
 				break;
