@@ -312,19 +312,20 @@ public class JobTests
         Session app = new Session();
         app.Open(0, 3);
         app.Run("tap countBtn", "toggle count_1 on");
-        string line = app.Run("tap print").Split('\n').Single(l => l.StartsWith("java: printTitle("));
+        string Print() => app.Run("tap print").Split('\n').Single(l => l.StartsWith("java: printTitle("));
+        string line = Print();
         Match sheet = Regex.Match(line, @"^java: printTitle\(退位减/((\d+) - (\d+) =;){20}\)$");
         Assert.True(sheet.Success, line);
         Assert.All(sheet.Groups[2].Captures.Zip(sheet.Groups[3].Captures), q => Assert.True(int.Parse(q.First.Value) % 10 < int.Parse(q.Second.Value) % 10));
 
         app.Open(7, 51);
         app.Run("tap countBtn", "toggle count_3 on");
-        line = app.Run("tap print").Split('\n').Single(l => l.StartsWith("java: printTitle("));
+        line = Print();
         Assert.StartsWith("java: printTitle(乘除混合运算/", line);
         MatchCollection mixed = Regex.Matches(line, @"(\d+) ([×÷]) (\d+) ([×÷]) (\d+) =;");
         Assert.Equal(40, mixed.Count);
         Assert.Contains(mixed, q => q.Groups[2].Value == "÷" && q.Groups[4].Value == "×");
-        Assert.All(mixed.Where(q => q.Groups[2].Value == "×" && q.Groups[4].Value == "×"), q => Assert.True(new[] { 1, 3, 5 }.Aggregate(1, (product, i) => product * int.Parse(q.Groups[i].Value)) <= 99, q.Value));
+        Assert.All(mixed.Where(q => q.Groups[2].Value == "×" && q.Groups[4].Value == "×"), q => Assert.True(Session.Solve(q.Value.TrimEnd(';')) <= 99, q.Value));
     }
 
     [Fact]
