@@ -183,6 +183,16 @@ public class JobTests
             Assert.Equal((Utils.topicTitle, 1, 9), (record.practiceTitleName, record.rightNum, record.errorNum));
             app.Run("tap closeOver");
         }
+
+        string home = System.Environment.GetEnvironmentVariable("HOME");
+        System.Environment.SetEnvironmentVariable("HOME", app.Folder);
+        System.IO.Directory.CreateDirectory(app.Folder + "/Desktop");
+        Utils.isApp = false;
+        app.Open(4);
+        app.Run("tap start");
+        app.Run(Enumerable.Repeat("tap skip", 10).ToArray());
+        System.Environment.SetEnvironmentVariable("HOME", home);
+        Assert.Equal(10, JsonUtility.FromJson<PracticeRecordList>(app.File("Desktop/Practice.json")).PracticeRecordJson.First().errorNum);
     }
 
     [Fact]

@@ -65,7 +65,7 @@ public class ErrorCompute : MonoBehaviour
 
     private bool isConfirmBtn = true;
 
-    private string windowErrorPath = "C:/Users/Administrator/Desktop/Error.json";
+    private string windowErrorPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Error.json";
 
     private List<string> topicList = new List<string>();
 

@@ -20,8 +20,8 @@ public class ErrorDataList
 
 public class InitAllData : MonoBehaviour
 {
-    string windowPath = "C:/Users/Administrator/Desktop/Practice.json";
-    string windowErrorPath = "C:/Users/Administrator/Desktop/Error.json";
+    string windowPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Practice.json";
+    string windowErrorPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Error.json";
     //在游戏发布后的地址为Android目录下的data目录下
     string appPath;
     string appErrorPath;

@@ -84,8 +84,8 @@ public class NumCompute : MonoBehaviour
     private int wrongNum;
 
     //Windows路径，仅调试时
-    private string windowPath = "C:/Users/Administrator/Desktop/Practice.json";
-    private string windowErrorPath = "C:/Users/Administrator/Desktop/Error.json";
+    private string windowPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Practice.json";
+    private string windowErrorPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Error.json";
 
     void Start()
     {

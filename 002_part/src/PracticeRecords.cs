@@ -266,7 +266,7 @@ public class PracticeRecords : MonoBehaviour
         deletePanel.SetActive(true);
     }
 
-    string windowPath = "C:/Users/Administrator/Desktop/Practice.json";
+    string windowPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Practice.json";
     string path;
     public void ClearAllPracticeRecords()
     {

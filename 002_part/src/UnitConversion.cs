@@ -57,8 +57,8 @@ public class UnitConversion : MonoBehaviour
     private List<string> _errorList = new List<string>();
     private string appPath;
     private string appErrorPath;
-    private string windowPath = "C:/Users/Administrator/Desktop/Practice.json";
-    private string windowErrorPath = "C:/Users/Administrator/Desktop/Error.json";
+    private string windowPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Practice.json";
+    private string windowErrorPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + "/Error.json";
     private Sprite rightImage, wrongImage; //正确与否图片
     private AudioSource aduioSource; //音频
     private AudioClip aduioRight, aduioWrong; //正确与否音效
