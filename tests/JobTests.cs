@@ -250,10 +250,17 @@ public class JobTests
         Assert.Equal("12月1日", app.Text("timeText(Clone)"));
         Assert.Equal("7~9的乘法口诀", JsonUtility.FromJson<PracticeRecordList>(app.File("Practice.json")).PracticeRecordJson.Single().practiceTitleName);
 
-        app.Run("tap deleteText", "tap clearAll", "tap confirmDelete");
+        app.Run("tap deleteText", "toggle PracticePre_0/toggle on", "tap clearAll", "tap confirmDelete");
         Assert.True(Session.Shown("tipsText"));
         Assert.Empty(app.Children("Content_Practice"));
         Assert.Empty(JsonUtility.FromJson<PracticeRecordList>(app.File("Practice.json")).PracticeRecordJson);
+
+        app.Run("tap recordsBack");
+        app.Open(0);
+        app.Run("tap start");
+        app.Run(Enumerable.Repeat("tap skip", 10).ToArray());
+        app.Run("tap closeOver", "tap recordsBtn", "tap deleteText", "tap clearBtn");
+        Assert.Equal(new[] { "timeText(Clone)", "PracticePre_0" }, app.Children("Content_Practice"));
     }
 
     static Session MistakeBook() => new Session(seed: Session.Data(errors: new List<ErrorData>

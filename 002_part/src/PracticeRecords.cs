@@ -276,6 +276,8 @@ public class PracticeRecords : MonoBehaviour
         _tipsText.SetActive(true);
         myPracticeText.text = "";
         DeleteChilds();
+        deleteList.Clear();
+        showDeleteNum = 0;
         Utils.practiceDataList = new List<PracticeRecordData>();
         if (Utils.isApp)
         {
