@@ -311,6 +311,12 @@ public class JobTests
         List<ErrorData> book = JsonUtility.FromJson<ErrorDataList>(app.File("Error.json")).ErrorJson;
         Assert.Equal(new[] { "20-3×4=9" }, book.Single(e => e.errorTitleIndex == 7).errorRecordList);
         Assert.Equal(3, book.Where(e => e.errorTitleIndex == 0).Sum(e => e.errorRecordList.Count));
+
+        app = MistakeBook();
+        app.Run("tap mistakesBtn", "tap unitPrefab(Clone)", "toggle _selectAll on", "tap practise", "tap skip");
+        Assert.Equal("52-37=", app.Text("num_1"));
+        app.Run("tap 1", "tap 5", "tap confirm", "tap skip", "wait 1");
+        Assert.Equal(("3/3", "61-18="), (app.Text("remainNum"), app.Text("num_1")));
     }
 
     [Fact]

@@ -421,13 +421,24 @@ public class ErrorCompute : MonoBehaviour
     }
 
     /// <summary>
-    /// Skipping goes to the next question without scoring it, and the list indices are not
-    /// advanced.
+    /// Skipping goes to the next question without scoring it; like a wrong answer it moves the
+    /// list indices on. It is ignored while a confirmed answer waits for its next question.
     /// </summary>
     public void SkipQuestion()
     {
+        if (!isConfirmBtn)
+        {
+            return;
+        }
         //表示是点击确认按钮切换是通过点击确认按钮切换
         isNextQuestion = true;
+
+        textIndex++;
+        if (textIndex >= Utils.SelectedDataList[listIndex].errorRecordList.Count)
+        {
+            listIndex = (listIndex + 1) % Utils.SelectedDataList.Count;
+            textIndex = 0;
+        }
 
         NextWrongQuestion();
     }

@@ -277,6 +277,11 @@ public class NumCompute : MonoBehaviour
     //跳过这一题
     public void SkipQuestion()
     {
+        // A skip while a confirmed answer waits for its next question would record it twice.
+        if (!isConfirmBtn)
+        {
+            return;
+        }
         // Setting this flag is what allows NextQuestion to advance. Without it, the call below
         // would do nothing.
         isNextQuestion = true;

@@ -150,6 +150,11 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     public void SkipQuestion()
     {
+        // A skip while a confirmed answer waits for its next question would record it twice.
+        if (!isConfirmBtn)
+        {
+            return;
+        }
         isNextQuestion = true;
         topicList.Add(leftNum.text+" ◯ "+ rightNum.text);
         Debug.Log(leftNum.text +" "+rightNum.text);
