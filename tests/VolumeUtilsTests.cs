@@ -19,6 +19,8 @@ public class VolumeUtilsTests
             Assert.True(v.numA % 10 + v.numB % 10 >= 10 && v.numA + v.numB < 100, v.numA + "+" + v.numB);
             v.AbdicateSubtract();
             Assert.True(v.numA % 10 < v.numB % 10 && v.numA - v.numB > 0, v.numA + "-" + v.numB);
+            v.MulAndSub_1();
+            Assert.True(v.divisionA * v.divisionB - v.divisionC > 0, v.divisionA + "×" + v.divisionB + "-" + v.divisionC);
         }
     }
 

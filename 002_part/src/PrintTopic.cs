@@ -4,8 +4,7 @@ using GameDevWare.Dynamic.Expressions;
 public class PrintTopic
 {
     /// <summary>
-    /// Never reset, so every call to CerateTopicInfo on the same instance appends onto the earlier
-    /// output.
+    /// Reset by each call to CerateTopicInfo, which then appends its exercises.
     /// </summary>
     private string topics;
     private string topicArray;
@@ -19,6 +18,7 @@ public class PrintTopic
     public string CerateTopicInfo(int index, int num)
 	{
         add = new VolumeUtils();
+        topics = "";
         //创建相应体系的训练题 传入生成题目编号和生成数量
 		for (int i = 0; i < num; i++)
 		{

@@ -259,8 +259,8 @@ public class VolumeUtils
 	}
 	public void UseMultiplicationGetValueTwo()
 	{
-		// a is 7 or 8 and b is 2..8, since the upper bounds are exclusive.
-		int a = Random.Range(7, 9);
+		// a is 7..9 and b is 2..8, since the upper bounds are exclusive.
+		int a = Random.Range(7, 10);
 		int b = Random.Range(2, 9);
 
 		divisionA = a * b;
@@ -352,8 +352,8 @@ public class VolumeUtils
 	{
 		int a = Random.Range(2, 10);
 		int b = Random.Range(2, 10);
-		// c < a*b keeps a*b - c positive. With a*b=4 the range (5,4) runs backwards.
-		int c = Random.Range(5, a*b);
+		// c < a*b keeps a*b - c positive; with a*b=4 the lower bound drops to 3.
+		int c = Random.Range(Mathf.Min(5, a*b - 1), a*b);
 		divisionA = a;
 		divisionB = b;
 		divisionC = c;
