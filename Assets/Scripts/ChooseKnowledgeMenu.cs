@@ -39,7 +39,7 @@ public class ChooseKnowledgeMenu : MonoBehaviour
         
         for (int i = 0; i < index; ++i)
         {
-            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/choosePanel")) as GameObject;
+            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/choosePanel"));
             go.transform.parent = GameObject.Find("aContent_" + flag ).transform;
             go.transform.localPosition = new Vector3(0, 0, 0);
             go.transform.localScale = new Vector3(1, 1, 1);

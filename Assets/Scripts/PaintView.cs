@@ -24,7 +24,7 @@ public class PaintView : MonoBehaviour
 
             // The stroke uses the prefab's position with this object's rotation. Each stroke is a
             // new object tracked for clearing.
-            clone = GameObject.Instantiate(tf, tf.transform.position, transform.rotation) as GameObject;
+            clone = GameObject.Instantiate(tf, tf.transform.position, transform.rotation);
             line = clone.GetComponent<LineRenderer>();
             line.startWidth = 0.05f;
             // The count restarts so each stroke starts as its own line.

@@ -46,7 +46,7 @@ public class PracticePrefabs : MonoBehaviour
         Utils.rightNum = this.rightNum;
         Utils.answerTimeText = this.answerTimeText;
         Debug.Log("OnPracticeClick_topicList:" + topicList[0]);
-        GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/overPanel")) as GameObject;
+        GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/overPanel"));
         go.transform.SetParent(GameObject.Find("Canvas").transform, false);
         go.transform.localPosition = new Vector3(0, 0, 0);
         go.transform.localScale = new Vector3(1, 1, 1);

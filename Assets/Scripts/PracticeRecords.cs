@@ -98,7 +98,7 @@ public class PracticeRecords : MonoBehaviour
 
     void CreateTimeRecords(PracticeRecordData prd)
     {
-        GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/timeText")) as GameObject;
+        GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/timeText"));
         go.transform.SetParent(practiceContent.transform, false);
         go.transform.localPosition = new Vector3(0, 0, 0);
         go.transform.localScale = new Vector3(1, 1, 1);
@@ -108,7 +108,7 @@ public class PracticeRecords : MonoBehaviour
 
     void CreatePracticeRecords(PracticeRecordData prd, int i)
     {
-        GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/PracticePre")) as GameObject;
+        GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/PracticePre"));
         go.name = "PracticePre_" + i;
         go.transform.SetParent(practiceContent.transform, false);
         go.transform.localPosition = new Vector3(0, 0, 0);

@@ -28,7 +28,7 @@ public class VolumeOne : MonoBehaviour
     {
         for (int i = 0; i < 5; i++)
         {
-            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/titlePrefabs")) as GameObject;
+            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/titlePrefabs"));
             
             go.transform.SetParent(GameObject.Find("Content").transform, false);
             go.transform.localScale = new Vector3(1, 1, 1);

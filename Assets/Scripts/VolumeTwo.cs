@@ -28,7 +28,7 @@ public class VolumeTwo : MonoBehaviour
     {
         for (int i = 5; i < 12; i++)
         {
-            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/titlePrefabs")) as GameObject;
+            GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/titlePrefabs"));
             
             go.transform.SetParent(GameObject.Find("Content_2").transform, false);
             go.transform.localScale = new Vector3(1, 1, 1);
