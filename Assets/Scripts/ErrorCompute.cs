@@ -338,75 +338,45 @@ public class ErrorCompute : MonoBehaviour
     // 10个按钮的实现方式
     public void InputText()
     {
-        string str = btnArray[0].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[0].text);
     }
 
     public void InputText_1()
     {
-        string str = btnArray[1].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[1].text);
     }
 
     public void InputText_2()
     {
-        string str = btnArray[2].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[2].text);
     }
     public void InputText_3()
     {
-        string str = btnArray[3].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[3].text);
     }
     public void InputText_4()
     {
-        string str = btnArray[4].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[4].text);
     }
     public void InputText_5()
     {
-        string str = btnArray[5].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[5].text);
     }
     public void InputText_6()
     {
-        string str = btnArray[6].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[6].text);
     }
     public void InputText_7()
     {
-        string str = btnArray[7].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[7].text);
     }
     public void InputText_8()
     {
-        string str = btnArray[8].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[8].text);
     }
     public void InputText_9()
     {
-        string str = btnArray[9].text;
-
-        TheDataProcessing(str);
-
+        TheDataProcessing(btnArray[9].text);
     }
 
 
@@ -546,15 +516,12 @@ public class ErrorCompute : MonoBehaviour
 
     private void MemoryWrongInterfaceForApp(string path)
     {
-        List<ErrorData> errorDataList = new List<ErrorData>();
-
         // The list written out is the shared Utils.errorDataList itself, after empty sets were
         // removed, so the saved book drops corrected questions.
-        errorDataList = Utils.errorDataList;
 
         //错题本写入本地文件
         //先从数据转化为json格式用于存储
-        ErrorDataList itemArrayList = new ErrorDataList { ErrorJson = errorDataList };
+        ErrorDataList itemArrayList = new ErrorDataList { ErrorJson = Utils.errorDataList };
         //然后将json数据转化为字符串
         string strJsonErr = JsonUtility.ToJson(itemArrayList);
         //将json数据转化为字符

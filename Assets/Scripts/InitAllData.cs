@@ -73,11 +73,7 @@ public class InitAllData : MonoBehaviour
             string msg = reader.ReadToEnd();
             if (msg.Length > 0)
             {
-                PracticeRecordList dic = new PracticeRecordList();
-                dic = JsonUtility.FromJson<PracticeRecordList> (msg);
-                List<PracticeRecordData> practiceMsgList = new List<PracticeRecordData>();
-                practiceMsgList = dic.PracticeRecordJson;
-                Utils.practiceDataList = practiceMsgList;
+                Utils.practiceDataList = JsonUtility.FromJson<PracticeRecordList>(msg).PracticeRecordJson;
             }
             reader.Close();
         }
@@ -97,11 +93,7 @@ public class InitAllData : MonoBehaviour
             string msg = reader.ReadToEnd();
             if (msg.Length > 0)
             {
-                ErrorDataList dic = new ErrorDataList();
-                dic = JsonUtility.FromJson<ErrorDataList>(msg);
-                List<ErrorData> errorMsgList = new List<ErrorData>();
-                errorMsgList = dic.ErrorJson;
-                Utils.errorDataList = errorMsgList;
+                Utils.errorDataList = JsonUtility.FromJson<ErrorDataList>(msg).ErrorJson;
             }
             reader.Close();
         }

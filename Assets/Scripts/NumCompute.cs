@@ -213,53 +213,43 @@ public class NumCompute : MonoBehaviour
     /// </summary>
     public void InputText()
     {
-        string tempData = btnArray[0].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[0].text);
     }
     public void InputText_1()
     {
-        string tempData = btnArray[1].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[1].text);
     }
     public void InputText_2()
     {
-        string tempData = btnArray[2].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[2].text);
     }
     public void InputText_3()
     {
-        string tempData = btnArray[3].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[3].text);
     }
     public void InputText_4()
     {
-        string tempData = btnArray[4].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[4].text);
     }
     public void InputText_5()
     {
-        string tempData = btnArray[5].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[5].text);
     }
     public void InputText_6()
     {
-        string tempData = btnArray[6].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[6].text);
     }
     public void InputText_7()
     {
-        string tempData = btnArray[7].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[7].text);
     }
     public void InputText_8()
     {
-        string tempData = btnArray[8].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[8].text);
     }
     public void InputText_9()
     {
-        string tempData = btnArray[9].text;
-        TheDataProcessing(tempData);
+        TheDataProcessing(btnArray[9].text);
     }
 
     //数据处理函数
@@ -524,13 +514,9 @@ public class NumCompute : MonoBehaviour
     {
         // The whole record list from Utils is serialized, so the file is overwritten with every
         // record held in memory, not only the new one.
-        List<PracticeRecordData> dataList = new List<PracticeRecordData>();
-
-        dataList = Utils.practiceDataList;
-
         string json = JsonUtility.ToJson(new PracticeRecordList()
         {
-            PracticeRecordJson = dataList
+            PracticeRecordJson = Utils.practiceDataList
         });
 
         // File.WriteAllText replaces the whole file and throws if the path cannot be written.
@@ -564,13 +550,9 @@ public class NumCompute : MonoBehaviour
 
     private void MemoryWrongInterfaceForApp(string path)
     {
-        List<ErrorData> dataList = new List<ErrorData>();
-
-        dataList = Utils.errorDataList;
-
         string json = JsonUtility.ToJson(new ErrorDataList()
         {
-            ErrorJson = dataList
+            ErrorJson = Utils.errorDataList
         });
 
         // File.WriteAllText replaces the whole error file with every entry in Utils.errorDataList.
@@ -584,9 +566,7 @@ public class NumCompute : MonoBehaviour
     /// </summary>
     private void CallTheCorrespondingMethod()
     {
-        int index = Utils.topicTitleIndex;
-
-        switch (index)
+        switch (Utils.topicTitleIndex)
         {
             case 0:
                 DontAddAndSub();

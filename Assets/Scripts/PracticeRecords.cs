@@ -292,10 +292,7 @@ public class PracticeRecords : MonoBehaviour
 
     void MemoryPracticeTopicForAppAgain(string path)
     {
-        List<PracticeRecordData> research = new List<PracticeRecordData>();
-        research = Utils.practiceDataList;
-        //第二步：研究转换写入的内容
-         string json = JsonUtility.ToJson(new PracticeRecordList { PracticeRecordJson = research });
+        string json = JsonUtility.ToJson(new PracticeRecordList { PracticeRecordJson = Utils.practiceDataList });
         File.WriteAllText(path, json, System.Text.Encoding.UTF8);
     }
 }

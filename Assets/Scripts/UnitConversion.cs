@@ -308,9 +308,8 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     public void InputLess()
     {
-        string sy = btnSymbolArray[0].text;
         mySymbol = Symbol.Less;
-        TheSyProcessing(sy); //输入符号的处理
+        TheSyProcessing(btnSymbolArray[0].text); //输入符号的处理
     }
 
     /// <summary>
@@ -318,9 +317,8 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     public void InputMore()
     {
-        string sy = btnSymbolArray[1].text;
         mySymbol = Symbol.more;
-        TheSyProcessing(sy);
+        TheSyProcessing(btnSymbolArray[1].text);
     }
 
     /// <summary>
@@ -328,9 +326,8 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     public void InputEqual()
     {
-        string sy = btnSymbolArray[2].text;
         mySymbol = Symbol.equal;
-        TheSyProcessing(sy);
+        TheSyProcessing(btnSymbolArray[2].text);
     }
 
     /// <summary>
@@ -338,11 +335,10 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     void TheSyProcessing(string s)
     {
-        string tmp = s;
         // Only single-character labels are accepted as a symbol, so a blank or longer button text
         // leaves the input unchanged.
-        if (tmp.Length < 2) {
-            inputNum.text = tmp;
+        if (s.Length < 2) {
+            inputNum.text = s;
         }
     }
 
@@ -438,10 +434,8 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     private void MemoryPracticeTopicForApp(string path)
     {
-        List<PracticeRecordData> dataList = new List<PracticeRecordData>();
-        dataList = Utils.practiceDataList;
         PracticeRecordList practiceList = new PracticeRecordList();
-        practiceList.PracticeRecordJson = dataList;
+        practiceList.PracticeRecordJson = Utils.practiceDataList;
         // The whole in-memory list is rewritten every time, so the file always mirrors
         // Utils.practiceDataList.
         string json = JsonUtility.ToJson(practiceList);
@@ -483,10 +477,8 @@ public class UnitConversion : MonoBehaviour
     /// <param name="path"></param>
     private void MemoryWrongInterfaceForApp(string path)
     {
-        List<ErrorData> errorData = new List<ErrorData>();
-        errorData = Utils.errorDataList;
         ErrorDataList errorList = new ErrorDataList();
-        errorList.ErrorJson = errorData;
+        errorList.ErrorJson = Utils.errorDataList;
         string json = JsonUtility.ToJson(errorList);
         System.IO.File.WriteAllText(path, json, System.Text.Encoding.UTF8);
 
