@@ -11,33 +11,33 @@ public class ChooseKnowledgeMenu : MonoBehaviour
         int index = int.Parse(list[list.Length - 1]);
         if (index == 0)
         {
-            NewWay(Utils.addAndSubtractText.Length, Utils.addAndSubtractText, Utils.addAndSubtractEx, 0);
+            CreateChoosePanels(Utils.addAndSubtractText.Length, Utils.addAndSubtractText, Utils.addAndSubtractEx, 0);
         }else if (index == 1)
         {
-            NewWay(Utils.multiplicationOneText.Length, Utils.multiplicationOneText, Utils.multiplicationOneEx, 1);
+            CreateChoosePanels(Utils.multiplicationOneText.Length, Utils.multiplicationOneText, Utils.multiplicationOneEx, 1);
         }else if (index == 2)
         {
-            NewWay(Utils.multiplicationTwoText.Length, Utils.multiplicationTwoText, Utils.multiplicationTwoEx, 2);
+            CreateChoosePanels(Utils.multiplicationTwoText.Length, Utils.multiplicationTwoText, Utils.multiplicationTwoEx, 2);
         }
         else if (index == 3)
         {
-            NewWay(Utils.unitConversionText.Length, Utils.unitConversionText, Utils.unitConversionEx, 3);
+            CreateChoosePanels(Utils.unitConversionText.Length, Utils.unitConversionText, Utils.unitConversionEx, 3);
         }
         else if (index == 4)
         {
-            NewWay(Utils.divisionTwoText.Length, Utils.divisionTwoText, Utils.divisionTwoEx, 4);
+            CreateChoosePanels(Utils.divisionTwoText.Length, Utils.divisionTwoText, Utils.divisionTwoEx, 4);
         }
         else if (index == 5)
         {
-            NewWay(Utils.mixedOperatioText.Length, Utils.mixedOperatioText, Utils.mixedOperatioEx, 5);
+            CreateChoosePanels(Utils.mixedOperatioText.Length, Utils.mixedOperatioText, Utils.mixedOperatioEx, 5);
         }
     }
     
     
-    void NewWay(int index, string[] s , string [] ex, int flag)
+    void CreateChoosePanels(int count, string[] s , string [] ex, int flag)
     {
         
-        for (int i = 0; i < index; ++i)
+        for (int i = 0; i < count; ++i)
         {
             GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/choosePanel"));
             go.transform.parent = GameObject.Find("aContent_" + flag ).transform;

@@ -1164,23 +1164,23 @@ public class NumCompute : MonoBehaviour
         switch (tempData)
         {
             case 1:
-                add.MulAnddParentheses_1();
+                add.MulAndParentheses_1();
                 startQues = add.divisionA + "×(" + add.divisionB + "-" + add.divisionC + ")=";
                 startData = add.divisionA * (add.divisionB - add.divisionC);
                 break;
             case 2:
-                add.DivAnddParentheses_2();
+                add.DivAndParentheses_2();
                 startQues = "(" + add.divisionA + "-" + add.divisionB + ")÷" + add.divisionC + "=";
                 startData = (add.divisionA - add.divisionB) / add.divisionC;
                 break;
             case 3:
-                add.DivMulAnddParentheses_3();
+                add.DivMulAndParentheses_3();
                 startQues = add.divisionA + "÷(" + add.divisionB + "-" + add.divisionC + ")=";
                 // The divisor is B-C. If it is 0, this division throws.
                 startData = add.divisionA / (add.divisionB - add.divisionC);
                 break;
             case 4:
-                add.DivMulAnddParentheses_4();
+                add.DivMulAndParentheses_4();
                 startQues = add.divisionA + "÷(" + add.divisionB + "+" + add.divisionC + ")=";
                 startData = add.divisionA / (add.divisionB + add.divisionC);
                 break;

@@ -4,18 +4,18 @@ using GameDevWare.Dynamic.Expressions;
 public class PrintTopic
 {
     /// <summary>
-    /// Reset by each call to CerateTopicInfo, which then appends its exercises.
+    /// Reset by each call to CreateTopicInfo, which then appends its exercises.
     /// </summary>
     private string topics;
     private string topicArray;
     private VolumeUtils add;
    
     /// <summary>
-    /// Cerates the topic info.
+    /// Creates the topic info.
     /// </summary>
     /// <param name="index">传入生成算式的选题编号.</param>
     /// <param name="num">生成多少道题.</param>
-    public string CerateTopicInfo(int index, int num)
+    public string CreateTopicInfo(int index, int num)
 	{
         add = new VolumeUtils();
         topics = "";
@@ -672,19 +672,19 @@ public class PrintTopic
 		switch (Random.Range(1, 5))
 		{
 			case 1:
-				add.MulAnddParentheses_1();
+				add.MulAndParentheses_1();
                 topicArray = add.divisionA+" × ( "+add.divisionB+" - "+add.divisionC+" ) =";
 				break;
 			case 2:
-                add.DivAnddParentheses_2();
+                add.DivAndParentheses_2();
                 topicArray = "( "+add.divisionA+" - "+add.divisionB+") ÷ "+add.divisionC+" =";
 				break;
 			case 3:
-                add.DivMulAnddParentheses_3();
+                add.DivMulAndParentheses_3();
                 topicArray = add.divisionA+" ÷ ( "+add.divisionB+" - "+add.divisionC+" ) =";
 				break;
 			case 4:
-                add.DivMulAnddParentheses_4();
+                add.DivMulAndParentheses_4();
                 topicArray = add.divisionA+" ÷ ( "+add.divisionB+" + "+add.divisionC+") =";
 				break;
 			default:

@@ -319,7 +319,7 @@ public class TitleChoose : MonoBehaviour
 
         string isBuyPrint ="isBuyPrint_" +Utils.topicTitleIndex;
         PrintTopic title = new PrintTopic();
-        string printText = Utils.topicTitle+"/"+ title.CerateTopicInfo(Utils.topicTitleIndex, Utils.topicNum);
+        string printText = Utils.topicTitle+"/"+ title.CreateTopicInfo(Utils.topicTitleIndex, Utils.topicNum);
         AndroidManager.GetInstance().PrintTheTitle(printText);
     }
 
@@ -331,7 +331,7 @@ public class TitleChoose : MonoBehaviour
         string isBuyPrintBool = "print";
         PlayerPrefs.SetString(isBuyPrint, isBuyPrintBool);
         PrintTopic title = new PrintTopic();
-        string printText = Utils.topicTitle + "/" + title.CerateTopicInfo(Utils.topicTitleIndex, Utils.topicNum);
+        string printText = Utils.topicTitle + "/" + title.CreateTopicInfo(Utils.topicTitleIndex, Utils.topicNum);
         AndroidManager.GetInstance().PrintTheTitle(printText);
     }
 }

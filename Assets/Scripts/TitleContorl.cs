@@ -36,7 +36,7 @@ public class TitleContorl : MonoBehaviour
 
     }
 
-    public void GetValueFormVolume(string name)
+    public void GetValueFromVolume(string name)
     {
         this.parentName = name; //获取传来的volume1/2名字，为了获取他的toggleGroup
     }

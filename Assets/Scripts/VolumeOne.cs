@@ -33,7 +33,7 @@ public class VolumeOne : MonoBehaviour
             go.transform.SetParent(GameObject.Find("Content").transform, false);
             go.transform.localScale = new Vector3(1, 1, 1);
             go.name = "titlePrefabs_" + i;
-            go.GetComponent<TitleContorl>().GetValueFormVolume(gameObject.name); //设置了下次执行的时候要调用的父类名称
+            go.GetComponent<TitleContorl>().GetValueFromVolume(gameObject.name); //设置了下次执行的时候要调用的父类名称
             titleChilds.Add(go);
         }
     }

@@ -411,7 +411,7 @@ public class VolumeUtils
 
 
 	#region 括号算式
-	public void MulAnddParentheses_1()
+	public void MulAndParentheses_1()
 	{
 		//减法没有负数，所以要求一定要减去数小
 		int a = Random.Range(2, 10);
@@ -424,7 +424,7 @@ public class VolumeUtils
 		divisionC = b;
 	}
 
-	public void DivAnddParentheses_2()
+	public void DivAndParentheses_2()
 	{
 		//减法没有负数，所以要求一定要减去数小
 		int c = Random.Range(2, 10);
@@ -437,7 +437,7 @@ public class VolumeUtils
 		divisionC = c;
 	}
 
-	public void DivMulAnddParentheses_3()
+	public void DivMulAndParentheses_3()
 	{
 		int c = Random.Range(2, 10);
 		//减法没有负数，所以要求一定要减去数小
@@ -449,7 +449,7 @@ public class VolumeUtils
 		divisionC = b;
 	}
 
-	public void DivMulAnddParentheses_4()
+	public void DivMulAndParentheses_4()
 	{
 		int c = Random.Range(2, 10);
 		//减法没有负数，所以要求一定要减去数小
