@@ -7,7 +7,7 @@ public class PrintTopic
     /// Reset by each call to CreateTopicInfo, which then appends its exercises.
     /// </summary>
     private string topics;
-    private string topicArray;
+    private string topic;
     private VolumeUtils add;
    
     /// <summary>
@@ -23,12 +23,12 @@ public class PrintTopic
 		for (int i = 0; i < num; i++)
 		{
             // If a handler writes nothing (unknown index or unmatched case), the previous
-            // topicArray is appended again. Before the first write it is null and adds only the
+            // topic is appended again. Before the first write it is null and adds only the
             // ';'.
             CallTheCorrespondingMethod(index);
             // Each exercise ends with ';', including the last, so a split on ';' leaves a trailing
             // empty entry.
-            topics += topicArray + ";";
+            topics += topic + ";";
 		}
         return topics;
 	}
@@ -146,20 +146,20 @@ public class PrintTopic
 	private void KilogramsAndGrams()
 	{
         //千克1-10；克0-1000
-        int tmp1 = Random.Range(2,10);
+        int kilograms = Random.Range(2,10);
 		// Shifts the grams by up to ±500 in steps of 100, so both sides can be equal, e.g. 3 and
 		// 3000.
-		int tmp2 = tmp1 * 1000 + Random.Range(-5, 6) * 100;//合乎比较大小题目
+		int grams = kilograms * 1000 + Random.Range(-5, 6) * 100;//合乎比较大小题目
 
 		// Random.Range(1,3) returns 1 or 2, matching the two cases, so the default is never
 		// reached.
 		switch (Random.Range(1, 3))
 		{
 			case 1:
-				topicArray = tmp2+"克(    )"+tmp1+"千克";
+				topic = grams+"克(    )"+kilograms+"千克";
 				break;
 			case 2:
-				topicArray = tmp1+"千克(    )"+tmp2+"克";
+				topic = kilograms+"千克(    )"+grams+"克";
 				break;
 			default:
 				break;
@@ -168,15 +168,15 @@ public class PrintTopic
 	//1-9 1-100的比较大小
 	private void MetersAndCentimeters()
 	{
-		int tmp1 = Random.Range(1, 10);//米
-		int tmp2 = Random.Range(1, 100);//厘米
+		int meters = Random.Range(1, 10);//米
+		int centimeters = Random.Range(1, 100);//厘米
 		switch (Random.Range(1, 3))
 		{
 			case 1:
-				topicArray = tmp1+"米(    )"+tmp2+"厘米";
+				topic = meters+"米(    )"+centimeters+"厘米";
 				break;
 			case 2:
-				topicArray = tmp2+"厘米(    )"+tmp1+"米";
+				topic = centimeters+"厘米(    )"+meters+"米";
 				break;
 			default:
 				break;
@@ -188,18 +188,18 @@ public class PrintTopic
 	//0-100分
 	private void HoursAndMinutes()
 	{
-		int tmp1 = Random.Range(1, 4);
+		int hours = Random.Range(1, 4);
 		// Minutes are 5..25 in steps of 5 and the hours 1..3, because the upper bounds are
 		// exclusive.
-		int tmp2 = 5 * Random.Range(1, 6);
-		int tmp3 = Random.Range(1, 100);
+		int minutes = 5 * Random.Range(1, 6);
+		int otherMinutes = Random.Range(1, 100);
 		switch (Random.Range(1, 3))
 		{
 			case 1:
-				topicArray = tmp1+"时"+tmp2+"分(    )"+tmp3+"分";
+				topic = hours+"时"+minutes+"分(    )"+otherMinutes+"分";
 				break;
 			case 2:
-				topicArray = tmp3+"分(    )"+tmp1+"时"+tmp2+"分";
+				topic = otherMinutes+"分(    )"+hours+"时"+minutes+"分";
 				break;
 			default:
 				break;
@@ -212,28 +212,28 @@ public class PrintTopic
 	private void DontAddAndSub()
 	{
         add.DontCarryAdd();
-        topicArray = add.numA+" + "+add.numB+" =";
+        topic = add.numA+" + "+add.numB+" =";
 	}
 
 	//进位加法
 	private void AddAndSub()
 	{
         add.CarryAdd();
-        topicArray = add.numA+" + "+add.numB+" =";
+        topic = add.numA+" + "+add.numB+" =";
 	}
 
 	//不退位减
 	private void DontAbdicateSub()
 	{
         add.DontAbdicateSubtract();
-        topicArray = add.numA+" - "+add.numB+" =";
+        topic = add.numA+" - "+add.numB+" =";
 	}
 
 	//退位减
 	private void AbdicateSub()
 	{
         add.AbdicateSubtract();
-        topicArray = add.numA+" - "+add.numB+" =";
+        topic = add.numA+" - "+add.numB+" =";
 	}
 
 	//混合加减
@@ -256,14 +256,14 @@ public class PrintTopic
 	private void EvenAdd()
 	{
         add.MyEvenAdd();
-        topicArray = add.numA+" + "+add.numB+" + "+add.numC+" =";
+        topic = add.numA+" + "+add.numB+" + "+add.numC+" =";
 	}
 
 	//连减
 	private void EvenSub()
 	{
         add.MyEvenSub();
-        topicArray = add.numA+" - "+add.numB+" - "+add.numC+" =";
+        topic = add.numA+" - "+add.numB+" - "+add.numC+" =";
 	}
 
 	//混合加减
@@ -286,14 +286,14 @@ public class PrintTopic
 	private void Introduce_1()
 	{
         add.IntroduceAHybrid_I();
-        topicArray = add.numA+" + "+add.numB+" - "+add.numC+" =";
+        topic = add.numA+" + "+add.numB+" - "+add.numC+" =";
 	}
 
 	//加减混合第二种
 	private void Introduce_2()
 	{
         add.IntroduceAHybrid_II();
-        topicArray = add.numA+" - "+add.numB+" + "+add.numC+" =";
+        topic = add.numA+" - "+add.numB+" + "+add.numC+" =";
 	}
 
 	//加减混合第三种
@@ -321,13 +321,13 @@ public class PrintTopic
 		//连减
         add.MyEvenSub();
         // The values come from MyEvenSub, so a - (b + c) stays positive.
-        topicArray = add.numA+" - ("+add.numB+" + "+add.numC+" ) =";
+        topic = add.numA+" - ("+add.numB+" + "+add.numC+" ) =";
 	}
 
 	private void Parenthesis_2()
 	{
         add.AddAndSubParenthesis_I();
-        topicArray = add.numA+" - ( "+add.numB+" - "+add.numC+" ) =";
+        topic = add.numA+" - ( "+add.numB+" - "+add.numC+" ) =";
 	}
 
 	private void Parenthesis_3()
@@ -335,7 +335,7 @@ public class PrintTopic
         add.IntroduceAHybrid_II();
         // Reorders the IntroduceAHybrid_II values so the bracket a-b is non-negative and the sum
         // stays under 100.
-        topicArray = add.numC+" + ( "+add.numA+" - "+add.numB+" ) =";
+        topic = add.numC+" + ( "+add.numA+" - "+add.numB+" ) =";
 	}
 
 	//不进位不退位单元练习
@@ -385,7 +385,7 @@ public class PrintTopic
 	private void Multiplication_I()
 	{
         add.MultiplicationOne();
-        topicArray = add.multiplicationA+" × "+add.multiplicationB+" =";
+        topic = add.multiplicationA+" × "+add.multiplicationB+" =";
 	}
 
 	//加法与减法便是变相强化乘法九九表，没有什么特别的意义，除非计算加法或者减法时遇到乘法计算
@@ -408,7 +408,7 @@ public class PrintTopic
 	private void MultiplicationAddAndSub_1()
 	{
         add.MultiplicationAndAddOne();
-        topicArray = add.multiplicationA+" × "+add.multiplicationB+" + "+add.multiplicationC+" =";
+        topic = add.multiplicationA+" × "+add.multiplicationB+" + "+add.multiplicationC+" =";
 	}
 
 	private void MultiplicationAddAndSub_2()
@@ -417,10 +417,10 @@ public class PrintTopic
 		//减一定是被减数大于减数
 		if (add.multiplicationC >= add.multiplicationB * add.multiplicationA)
 		{
-            topicArray = add.multiplicationC+" - "+add.multiplicationA+" × "+add.multiplicationB+" =";
+            topic = add.multiplicationC+" - "+add.multiplicationA+" × "+add.multiplicationB+" =";
 		}else
 		{
-            topicArray = add.multiplicationA+" × "+add.multiplicationB+" - "+add.multiplicationC+" =";
+            topic = add.multiplicationA+" × "+add.multiplicationB+" - "+add.multiplicationC+" =";
 		}
 	}
 
@@ -446,7 +446,7 @@ public class PrintTopic
 	private void Multiplication_II()
 	{
         add.MultiplicationTwo();
-        topicArray = add.multiplicationA+" × "+add.multiplicationB+" =";
+        topic = add.multiplicationA+" × "+add.multiplicationB+" =";
 	}
 
 	private void Multiplication_II_AddAndSub()
@@ -465,7 +465,7 @@ public class PrintTopic
 	private void MultiplicationII_AddAndSub_1()
 	{
         add.MultiplicationAndAddTwo();
-        topicArray = add.multiplicationA+" × "+add.multiplicationB+" + "+add.multiplicationC+" =";
+        topic = add.multiplicationA+" × "+add.multiplicationB+" + "+add.multiplicationC+" =";
 	}
 	private void MultiplicationII_AddAndSub_2()
 	{
@@ -473,10 +473,10 @@ public class PrintTopic
 		//减一定是被减数大于减数
 		if (add.multiplicationC >= add.multiplicationB * add.multiplicationA)
 		{
-		    topicArray = add.multiplicationC+" - "+add.multiplicationA+" × "+add.multiplicationB+" =";
+		    topic = add.multiplicationC+" - "+add.multiplicationA+" × "+add.multiplicationB+" =";
 		}else
 		{
-            topicArray = add.multiplicationA+" × "+add.multiplicationB+" - "+add.multiplicationC+" =";
+            topic = add.multiplicationA+" × "+add.multiplicationB+" - "+add.multiplicationC+" =";
 		}
 	}
 
@@ -571,7 +571,7 @@ public class PrintTopic
 		}else
 		{
             add.UseMultiplicationGetValueOne();
-            topicArray = add.divisionA+" ÷ "+add.divisionB+" =";
+            topic = add.divisionA+" ÷ "+add.divisionB+" =";
 		}
 	}
 
@@ -583,7 +583,7 @@ public class PrintTopic
 		}else
 		{
             add.UseMultiplicationGetValueTwo();
-            topicArray = add.divisionA+" ÷ "+add.divisionB+" =";
+            topic = add.divisionA+" ÷ "+add.divisionB+" =";
 		}
 	}
 	#endregion
@@ -614,19 +614,19 @@ public class PrintTopic
 		{
 			case 1:
 				add.MulAndDiv_1();
-				topicArray = add.divisionA+" × "+add.divisionB+" × "+add.divisionC+" =";
+				topic = add.divisionA+" × "+add.divisionB+" × "+add.divisionC+" =";
 				break;
 			case 2:
                 add.MulAndDiv_2();
-                topicArray = add.divisionA+" ÷ "+add.divisionB+" ÷ "+add.divisionC+" =";
+                topic = add.divisionA+" ÷ "+add.divisionB+" ÷ "+add.divisionC+" =";
 				break;
 			case 3:
                 add.MulAndDiv_3();
-                topicArray = add.divisionA+" × "+add.divisionB+" ÷ "+add.divisionC+" =";
+                topic = add.divisionA+" × "+add.divisionB+" ÷ "+add.divisionC+" =";
 				break;
 			case 4:
                 add.MulAndDiv_4();
-                topicArray = add.divisionA+" ÷ "+add.divisionB+" × "+add.divisionC+" =";
+                topic = add.divisionA+" ÷ "+add.divisionB+" × "+add.divisionC+" =";
 				break;
 			default:
 				break;
@@ -639,27 +639,27 @@ public class PrintTopic
 		{
 			case 1:
 				add.MulAndAdd();
-				topicArray = add.divisionA+" × "+add.divisionB+" + "+add.divisionC+" =";
+				topic = add.divisionA+" × "+add.divisionB+" + "+add.divisionC+" =";
 				break;
 			case 2:
                 add.MulAndSub_1();
-                topicArray = add.divisionA+" × "+add.divisionB+" - "+add.divisionC+" =";
+                topic = add.divisionA+" × "+add.divisionB+" - "+add.divisionC+" =";
 				break;
 			case 3:
                 add.MulAndSub_2();
-                topicArray = add.divisionA+" - "+add.divisionB+" × "+add.divisionC+" =";
+                topic = add.divisionA+" - "+add.divisionB+" × "+add.divisionC+" =";
 				break;
 			case 4:
                 add.DivAndAdd();//商与被除数，所以除数不为1
-                topicArray = add.divisionA+" ÷ "+add.divisionB+" + "+add.divisionC+" =";
+                topic = add.divisionA+" ÷ "+add.divisionB+" + "+add.divisionC+" =";
 				break;
 			case 5:
                 add.DivAndSub_1();
-                topicArray = add.divisionA+" ÷ "+add.divisionB+" - "+add.divisionC+" =";
+                topic = add.divisionA+" ÷ "+add.divisionB+" - "+add.divisionC+" =";
 				break;
 			case 6:
                 add.DivAndSub_2();
-                topicArray = add.divisionA+" - "+add.divisionB+" ÷ "+add.divisionC+" =";
+                topic = add.divisionA+" - "+add.divisionB+" ÷ "+add.divisionC+" =";
 				break;
 			default:
 				break;
@@ -673,19 +673,19 @@ public class PrintTopic
 		{
 			case 1:
 				add.MulAndParentheses_1();
-                topicArray = add.divisionA+" × ( "+add.divisionB+" - "+add.divisionC+" ) =";
+                topic = add.divisionA+" × ( "+add.divisionB+" - "+add.divisionC+" ) =";
 				break;
 			case 2:
                 add.DivAndParentheses_2();
-                topicArray = "( "+add.divisionA+" - "+add.divisionB+") ÷ "+add.divisionC+" =";
+                topic = "( "+add.divisionA+" - "+add.divisionB+") ÷ "+add.divisionC+" =";
 				break;
 			case 3:
                 add.DivMulAndParentheses_3();
-                topicArray = add.divisionA+" ÷ ( "+add.divisionB+" - "+add.divisionC+" ) =";
+                topic = add.divisionA+" ÷ ( "+add.divisionB+" - "+add.divisionC+" ) =";
 				break;
 			case 4:
                 add.DivMulAndParentheses_4();
-                topicArray = add.divisionA+" ÷ ( "+add.divisionB+" + "+add.divisionC+") =";
+                topic = add.divisionA+" ÷ ( "+add.divisionB+" + "+add.divisionC+") =";
 				break;
 			default:
 				break;
@@ -721,7 +721,7 @@ public class PrintTopic
         add.DivAddRemainder();
         
         // Only the quotient is shown; the remainder is what the learner fills in.
-        topicArray = add.divisionA+" ÷ "+add.divisionB+" = "+add.divisionC+"......";
+        topic = add.divisionA+" ÷ "+add.divisionB+" = "+add.divisionC+"......";
 	}
 
 	//万以内加法减法
@@ -730,12 +730,12 @@ public class PrintTopic
 		if(Random.Range(1, 3)==1)
 		{
             add.TenThousandAdd();
-		    topicArray = add.divisionA+" + "+add.divisionB+" =";
+		    topic = add.divisionA+" + "+add.divisionB+" =";
 		}
 		else
 		{
             add.TenThousandSub();
-		    topicArray = add.divisionA+" - "+add.divisionB+" =";
+		    topic = add.divisionA+" - "+add.divisionB+" =";
 		    // Debug.Log writes every subtraction exercise to the Unity log.
 		    Debug.Log("add.divisionB ="+add.divisionB);
 		}

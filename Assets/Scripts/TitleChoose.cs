@@ -287,11 +287,11 @@ public class TitleChoose : MonoBehaviour
     {
         // The panel is named "computePanel" because UnitConversion finds and destroys it by that
         // name.
-        GameObject overPanelUnit = Instantiate<GameObject>(Resources.Load<GameObject>("Prefabs/computePanel"));
-        overPanelUnit.transform.SetParent(CanvasView.transform, false);
-        overPanelUnit.transform.localPosition = new Vector3(0, 0, 0);
-        overPanelUnit.transform.localScale = new Vector3(1, 1, 1);
-        overPanelUnit.name = "computePanel";
+        GameObject computePanel = Instantiate<GameObject>(Resources.Load<GameObject>("Prefabs/computePanel"));
+        computePanel.transform.SetParent(CanvasView.transform, false);
+        computePanel.transform.localPosition = new Vector3(0, 0, 0);
+        computePanel.transform.localScale = new Vector3(1, 1, 1);
+        computePanel.name = "computePanel";
  
         //背景音乐
         if (Utils.isMusic)

@@ -490,23 +490,23 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     void KilogramsAndGrams()
     {
-        int n = UnityEngine.Random.Range(2, 10);
-        // m is within 500 g of n kg in steps of 100, e.g. n=3 gives 2500 to 3500 g, so about one
-        // question in eleven is equal.
-        int m = (n * 1000) + (UnityEngine.Random.Range(-5, 6) * 100);
+        int kilograms = UnityEngine.Random.Range(2, 10);
+        // grams is within 500 g of the kilograms in steps of 100, e.g. 3 kg gives 2500 to 3500 g,
+        // so about one question in eleven is equal.
+        int grams = (kilograms * 1000) + (UnityEngine.Random.Range(-5, 6) * 100);
 
         // Random.Range with ints excludes the maximum, so this is 1 or 2, a coin flip for which
         // side shows which unit.
         if (UnityEngine.Random.Range(1, 3) == 1)
         {
-            startLeftQues = n.ToString() + "千克";
-            startRightQues = m.ToString()+"克";
+            startLeftQues = kilograms.ToString() + "千克";
+            startRightQues = grams.ToString()+"克";
 
-            if (n*1000>m)
+            if (kilograms*1000>grams)
             {
                 startSymbol = Symbol.more;
             }
-            else if(n * 1000 == m)
+            else if(kilograms * 1000 == grams)
             {
                 startSymbol = Symbol.equal;
             }
@@ -518,15 +518,15 @@ public class UnitConversion : MonoBehaviour
         }
         else
         {
-            startLeftQues = m.ToString() + "克";
-            startRightQues =n.ToString() + "千克";
+            startLeftQues = grams.ToString() + "克";
+            startRightQues =kilograms.ToString() + "千克";
 
             // The sides are swapped, so the symbols are the mirror of the branch above.
-            if (n * 1000 > m)
+            if (kilograms * 1000 > grams)
             {
                 startSymbol = Symbol.Less;
             }
-            else if (n * 1000 == m)
+            else if (kilograms * 1000 == grams)
             {
                 startSymbol = Symbol.equal;
             }
@@ -542,21 +542,21 @@ public class UnitConversion : MonoBehaviour
     /// 米与厘米的方法
     /// </summary>
     void MetersAndCentimeters() {
-        int o = UnityEngine.Random.Range(1, 10);
-        // p stays under 100 cm while o is at least 1 m, so the metre side is always the larger
-        // one.
-        int p = UnityEngine.Random.Range(1, 100);
+        int meters = UnityEngine.Random.Range(1, 10);
+        // centimeters stays under 100 while meters is at least 1, so the metre side is always the
+        // larger one.
+        int centimeters = UnityEngine.Random.Range(1, 100);
 
         if (UnityEngine.Random.Range(1, 3) == 1)
         {
-            startLeftQues = o.ToString() + "米";
-            startRightQues = p.ToString()+"厘米";
+            startLeftQues = meters.ToString() + "米";
+            startRightQues = centimeters.ToString()+"厘米";
 
-            if (o * 100 > p)
+            if (meters * 100 > centimeters)
             {
                 startSymbol = Symbol.more;
             }
-            else if (o * 100 == p)
+            else if (meters * 100 == centimeters)
             {
                 startSymbol = Symbol.equal;
             }
@@ -568,15 +568,15 @@ public class UnitConversion : MonoBehaviour
         }
         else
         {
-            startLeftQues = p.ToString() + "厘米";
-            startRightQues = o.ToString() + "米";
+            startLeftQues = centimeters.ToString() + "厘米";
+            startRightQues = meters.ToString() + "米";
 
 
-            if (o * 100 > p)
+            if (meters * 100 > centimeters)
             {
                 startSymbol = Symbol.Less;
             }
-            else if (o * 100 == p)
+            else if (meters * 100 == centimeters)
             {
                 startSymbol = Symbol.equal;
             }
@@ -592,23 +592,23 @@ public class UnitConversion : MonoBehaviour
     /// </summary>
     void HoursAndMinutes()
     {
-        int time01 = UnityEngine.Random.Range(1, 4);
+        int hours = UnityEngine.Random.Range(1, 4);
         // Minutes are 5 to 25 in steps of 5, so the hours side ranges from 65 to 205 minutes
         // against the 1 to 99 minutes on the other side.
-        int time02 = (5*UnityEngine.Random.Range(1, 6));
-        int time03 = UnityEngine.Random.Range(1, 100);
+        int minutes = (5*UnityEngine.Random.Range(1, 6));
+        int otherMinutes = UnityEngine.Random.Range(1, 100);
 
         if (UnityEngine.Random.Range(1, 3) == 1)
         {
-            startLeftQues = time01.ToString() + "时"+ time02.ToString() +"分";
+            startLeftQues = hours.ToString() + "时"+ minutes.ToString() +"分";
 
-            startRightQues = time03.ToString() + "分";
+            startRightQues = otherMinutes.ToString() + "分";
 
-            if (time01*60+ time02 > time03)
+            if (hours*60+ minutes > otherMinutes)
             {
                 startSymbol = Symbol.more;
             }
-            else if (time01 * 60 + time02 == time03)
+            else if (hours * 60 + minutes == otherMinutes)
             {
                 startSymbol = Symbol.equal;
             }
@@ -619,14 +619,14 @@ public class UnitConversion : MonoBehaviour
         }
         else
         {
-            startLeftQues = time03.ToString() + "分";
-            startRightQues = time01.ToString() + "时" + time02.ToString() + "分";
+            startLeftQues = otherMinutes.ToString() + "分";
+            startRightQues = hours.ToString() + "时" + minutes.ToString() + "分";
 
-            if (time01 * 60 + time02 > time03)
+            if (hours * 60 + minutes > otherMinutes)
             {
                 startSymbol = Symbol.Less;
             }
-            else if (time01 * 60 + time02 == time03)
+            else if (hours * 60 + minutes == otherMinutes)
             {
                 startSymbol = Symbol.equal;
             }

@@ -26,12 +26,12 @@ public class UnitPre : MonoBehaviour {
     }
     //单元单击事件
     public void UnitOnClick() {
-        GameObject UnitError = Instantiate(Resources.Load<GameObject>("Prefabs/unitPanel"));
-        UnitError.name = "unitPanel";
+        GameObject unitPanel = Instantiate(Resources.Load<GameObject>("Prefabs/unitPanel"));
+        unitPanel.name = "unitPanel";
         // The panel is attached to the object named wrongInterfacePanel, which has to exist in the
         // scene.
-        UnitError.transform.SetParent(GameObject.Find("wrongInterfacePanel").transform,false);
-        UnitError.transform.localScale = new Vector3(1, 1, 1);
-        UnitError.GetComponent<UnitError>().RefTextData(this._theDataList);
+        unitPanel.transform.SetParent(GameObject.Find("wrongInterfacePanel").transform,false);
+        unitPanel.transform.localScale = new Vector3(1, 1, 1);
+        unitPanel.GetComponent<UnitError>().RefTextData(this._theDataList);
     }
 }
