@@ -5,14 +5,12 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 单位换算
+/// Runs one timed set of unit comparison questions; the player picks &lt;, &gt; or = for each
+/// question.
 /// </summary>
 public class UnitConversion : MonoBehaviour
 {
 
-    /// <summary>
-    /// Runs one timed set of unit comparison questions; the player picks &lt;, &gt; or = for each
-    /// question.
-    /// </summary>
     private Text remain;
     private Text leftNum;
     private Text rightNum;
